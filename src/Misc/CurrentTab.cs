@@ -1,0 +1,20 @@
+namespace NeatView.Misc
+{
+    using System.Windows;
+
+    public static class CurrentTab
+    {
+        /// <summary>
+        /// Returns the element itself when it is an overlay, else its nearest overlay ancestor.
+        /// </summary>
+        public static ITabOverlay GetCurrentTabOverlay(DependencyObject obj)
+        {
+            if (obj is ITabOverlay)
+            {
+                return obj as ITabOverlay;
+            }
+
+            return GuiUtils.FindParent<ITabOverlay>(obj);
+        }
+    }
+}
