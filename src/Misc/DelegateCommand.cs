@@ -46,4 +46,45 @@ namespace NeatView.Misc
             return _canExecute.Invoke();
         }
     }
+
+    /// <summary>
+    /// Same as DelegateCommand, but the command and its predicate receive the parameter cast to T.
+    /// </summary>
+    public class DelegateCommand<T> : ICommand
+    {
+        private readonly Func<T, bool> _canExecute;
+        private readonly Action<T> _command;
+
+        public DelegateCommand(Action<T> command, Func<T, bool> canExecute = null)
+        {
+            if (command == null)
+            {
+                throw new ArgumentNullException();
+            }
+
+            _canExecute = canExecute;
+            _command = command;
+        }
+
+        public event EventHandler CanExecuteChanged
+        {
+            add => CommandManager.RequerySuggested += value;
+            remove => CommandManager.RequerySuggested -= value;
+        }
+
+        public void Execute(object parameter)
+        {
+            _command.Invoke((T)parameter);
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            if (_canExecute == null)
+            {
+                return true;
+            }
+
+            return _canExecute.Invoke((T)parameter);
+        }
+    }
 }

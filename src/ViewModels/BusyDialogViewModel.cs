@@ -31,15 +31,21 @@ namespace NeatView.ViewModels
         public Task TaskToWait { get; set; }
 
         /// <summary>
-        /// When a task is given, the dialog closes itself once the task finishes. If the task
-        /// faults, the await throws and Close is not reached.
+        /// When a task is given, the dialog closes itself once the task finishes, whether it
+        /// succeeds or faults.
         /// </summary>
         protected override async Task OnLoaded()
         {
             if (TaskToWait != null)
             {
-                await TaskToWait;
-                await Close();
+                try
+                {
+                    await TaskToWait;
+                }
+                finally
+                {
+                    await Close();
+                }
             }
         }
 

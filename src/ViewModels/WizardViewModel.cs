@@ -98,7 +98,7 @@ namespace NeatView.ViewModels
                 else
                 {
                     _historyPages.Push(CurrentPage);
-                    CurrentPage = CurrentPage.NextPage;
+                    CurrentPage = (WizardPageDialogViewModel)CurrentPage.NextPage;
 
                     if (CurrentPage == null)
                     {

@@ -1,0 +1,13 @@
+using NeatView.ViewModels;
+
+namespace NeatView.Views
+{
+    public partial class ErrorMessageDialog
+    {
+        public ErrorMessageDialog(ErrorMessageDialogViewModel vm)
+        {
+            DataContext = vm;
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using NeatView.ViewModels;
+
+namespace NeatView.Views
+{
+    public partial class RawContentDialog
+    {
+        public RawContentDialog(RawContentDialogViewModel vm)
+        {
+            DataContext = vm;
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// PLACEHOLDER
+using NeatView.ViewModels;
+
+namespace NeatView.Views
+{
+    public partial class TabbedWindow
+    {
+        public TabbedWindow(TabbedWindowViewModel vm)
+        {
+            DataContext = vm;
+            InitializeComponent();
+        }
+    }
+}
