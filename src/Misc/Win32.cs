@@ -41,7 +41,7 @@ namespace NeatView.Misc
         /// Allocates local memory; flag 0x0040 (LMEM_ZEROINIT) zeroes it.
         /// </summary>
         [DllImport("kernel32.dll", SetLastError = true)]
-        public static extern IntPtr LocalAlloc(int flag, int size);
+        public static extern IntPtr LocalAlloc(int flag, nint size);
 
         [DllImport("kernel32.dll", SetLastError = true)]
         private static extern IntPtr LocalFree(IntPtr hMem);
