@@ -1,24 +1,17 @@
-// PLACEHOLDER
 using System.Windows.Controls;
 
 namespace NeatView.Controls
 {
+    /// <summary>
+    /// A tab's content: shows its dialog overlay, which exists from construction on.
+    /// </summary>
     public class TabItemContentControl : ContentControl
     {
-        public SubDialogOverlayWithPanes DialogOverlay { get; } = new SubDialogOverlayWithPanes();
-    }
-
-    public class PopupOverlay : Grid
-    {
-    }
-
-    public class CustomChromeWindow : System.Windows.Window
-    {
-        public CustomChromeWindow()
+        public TabItemContentControl()
         {
-            MsgWnd = new CustomWndProc(this);
+            Content = DialogOverlay;
         }
 
-        public CustomWndProc MsgWnd { get; }
+        public SubDialogOverlayWithPanes DialogOverlay { get; } = new SubDialogOverlayWithPanes();
     }
 }
