@@ -18,10 +18,6 @@ namespace NeatView.Views
             {
                 Owner = main;
             }
-            else
-            {
-                WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            }
 
             Overlay.ShowStaticDialog(vm, true);
             vm.Closed += (sender, args) => Close();
