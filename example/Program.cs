@@ -99,7 +99,7 @@ namespace NeatView.Example
     {
         public SettingsPage()
         {
-            var child = new RawContentDialogViewModel(new TextBlock { Text = "Nothing to set yet." }, true);
+            var child = new HelloPage();
             Items = new ObservableCollection<DialogViewModel>
             {
                 new ParentSettingsDialogViewModel("General", new ObservableCollection<DialogViewModel> { child }),

@@ -72,7 +72,8 @@ namespace NeatView.Misc
         /// </summary> 
         private static void LoadRegularResources(Assembly assembly)
         {
-            var attrs = assembly.GetCustomAttributes(typeof(ResourcePath), false).OfType<ResourcePath>();
+            // SkinResourcePath derives from ResourcePath; its declarations are left to the skin pass.
+            var attrs = assembly.GetCustomAttributes(typeof(ResourcePath), false).OfType<ResourcePath>().Where(a => !(a is SkinResourcePath));
             foreach (var attr in attrs)
             {
                 string path = "/" + assembly.GetName().Name + ";component/" + attr.Path;
