@@ -48,28 +48,27 @@ namespace NeatView.Misc
     }
 
     /// <summary>
-    /// Same as DelegateCommand, but the command and its predicate receive the parameter cast to T.
+    /// Command that receives its parameter cast to T; it can always run.
     /// </summary>
     public class DelegateCommand<T> : ICommand
     {
-        private readonly Func<T, bool> _canExecute;
         private readonly Action<T> _command;
 
-        public DelegateCommand(Action<T> command, Func<T, bool> canExecute = null)
+        public DelegateCommand(Action<T> command)
         {
             if (command == null)
             {
                 throw new ArgumentNullException();
             }
 
-            _canExecute = canExecute;
             _command = command;
         }
 
+        // CanExecute never changes, so the event is never raised.
         public event EventHandler CanExecuteChanged
         {
-            add => CommandManager.RequerySuggested += value;
-            remove => CommandManager.RequerySuggested -= value;
+            add { }
+            remove { }
         }
 
         public void Execute(object parameter)
@@ -79,12 +78,7 @@ namespace NeatView.Misc
 
         public bool CanExecute(object parameter)
         {
-            if (_canExecute == null)
-            {
-                return true;
-            }
-
-            return _canExecute.Invoke((T)parameter);
+            return true;
         }
     }
 }
