@@ -18,7 +18,7 @@ namespace NeatView.Misc
         }
         public static string CalculateMd5Hash(string input)
         {
-            MD5 md5 = MD5.Create();
+            using MD5 md5 = MD5.Create();
             byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
             // Hashes the UTF-8 bytes of the input, so the result is always 32 hex characters.
             byte[] hashBytes = md5.ComputeHash(inputBytes);

@@ -88,6 +88,16 @@ namespace NeatView.Misc
             if (process != null)
             {
                 var hwnd = process.MainWindowHandle;
+                // A hidden or not yet created main window has no handle; the hidden message
+                // window takes the message then, and with neither there is nothing to post to.
+                if (hwnd == IntPtr.Zero)
+                {
+                    hwnd = FindHiddenWindow(process.Id);
+                }
+                if (hwnd == IntPtr.Zero)
+                {
+                    return false;
+                }
                 // With an argument, the name and argument are joined as "msg:p" and sent through
                 // WM_COPYDATA instead of a registered message.
                 if (string.IsNullOrEmpty(p))
@@ -98,7 +108,7 @@ namespace NeatView.Misc
                 {
                     SendMessageWithParam(hwnd, msg + ":" + p);
                 }
-                // True means a process was found, not that the message was delivered.
+                // True means a window was found, not that the message was delivered.
                 return true;
             }
             return false;

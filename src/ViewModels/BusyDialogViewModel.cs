@@ -31,8 +31,8 @@ namespace NeatView.ViewModels
         public Task TaskToWait { get; set; }
 
         /// <summary>
-        /// When a task is given, the dialog closes itself once the task finishes, whether it
-        /// succeeds or faults.
+        /// When a task is given, the dialog closes itself once the task finishes: with result true
+        /// when it succeeds, false when it faults or is cancelled.
         /// </summary>
         protected override async Task OnLoaded()
         {
@@ -42,10 +42,12 @@ namespace NeatView.ViewModels
                 {
                     await TaskToWait;
                 }
-                finally
+                catch
                 {
-                    await Close();
+                    // The fault stays on TaskToWait for whoever holds it; the dialog only closes.
                 }
+
+                await Close(TaskToWait.IsCompletedSuccessfully);
             }
         }
 

@@ -92,6 +92,8 @@ namespace NeatView.ViewModels
                 {
                     if (Control != null)
                     {
+                        // A control loaded again keeps one handler, not one per Loaded.
+                        Control.PreviewKeyDown -= ControlOnPreviewKeyDown;
                         Control.PreviewKeyDown += ControlOnPreviewKeyDown;
                         Control.Focusable = true;
                         Control.Focus();

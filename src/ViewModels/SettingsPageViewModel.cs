@@ -66,6 +66,13 @@ namespace NeatView.ViewModels
 
             if (parent.IsExpanded == false)
             {
+                // A parent nested under a collapsed parent is shown first, so its children go
+                // right after it.
+                if (!Items.Contains(parent))
+                {
+                    OnOpenSubPage(parent);
+                }
+
                 OnToggleExpandCollapse(parent);
             }
 
@@ -92,8 +99,8 @@ namespace NeatView.ViewModels
         protected internal override Task OnClosing(CancelEventArgs args)
         {
             // Each page is closed on its own so one failure does not stop the rest; failures are
-            // logged.
-            foreach (DialogViewModel item in Items)
+            // logged. Pages under a collapsed parent are not in Items, so the whole tree is walked.
+            foreach (DialogViewModel item in AllPages(Items).Distinct())
             {
                 try
                 {
@@ -106,6 +113,12 @@ namespace NeatView.ViewModels
             }
 
             return Task.CompletedTask;
+        }
+
+        private static System.Collections.Generic.IEnumerable<DialogViewModel> AllPages(System.Collections.Generic.IEnumerable<DialogViewModel> items)
+        {
+            return items.SelectMany(item => new[] { item }.Concat(
+                item is ParentSettingsDialogViewModel dlg ? AllPages(dlg.Items) : Enumerable.Empty<DialogViewModel>()));
         }
 
         private void OnToggleExpandCollapse(ParentSettingsDialogViewModel dlg)
@@ -128,6 +141,12 @@ namespace NeatView.ViewModels
                 // collapse
                 foreach (DialogViewModel child in dlg.Items)
                 {
+                    // An expanded child parent is collapsed first, taking its own children out.
+                    if (child is ParentSettingsDialogViewModel sub && sub.IsExpanded)
+                    {
+                        OnToggleExpandCollapse(sub);
+                    }
+
                     Items.Remove(child);
                 }
             }
