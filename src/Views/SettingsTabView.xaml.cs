@@ -9,13 +9,13 @@ namespace NeatView.Views
     public partial class SettingsTabView
     {
 
-        public SettingsPageViewModel Dx { get; private set; }
+        public SettingsPageViewModel ViewModel { get; private set; }
 
         public SettingsTabView(SettingsPageViewModel viewModel)
         {
             // The view model is set as DataContext before InitializeComponent, so XAML bindings
             // find it as soon as they are created.
-            DataContext = Dx = viewModel;
+            DataContext = ViewModel = viewModel;
             InitializeComponent();
         }
 
