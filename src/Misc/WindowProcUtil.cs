@@ -78,7 +78,7 @@ namespace NeatView.Misc
         /// <param name="msg">发送的消息</param>
         /// <param name="processName">指定的进程</param>
         /// <returns>是否成功发送消息</returns>
-        public static bool SendWndMessageToFirstProcess(string msg, string processName, string p = null)
+        public static bool SendWndMessageToFirstProcess(string msg, string processName, string parameter = null)
         {
             // Only the current process is excluded. When several others run, the first one
             // GetProcessesByName returns is used, in no guaranteed order.
@@ -98,15 +98,15 @@ namespace NeatView.Misc
                 {
                     return false;
                 }
-                // With an argument, the name and argument are joined as "msg:p" and sent through
-                // WM_COPYDATA instead of a registered message.
-                if (string.IsNullOrEmpty(p))
+                // With an argument, the name and argument are joined as "msg:parameter" and sent
+                // through WM_COPYDATA instead of a registered message.
+                if (string.IsNullOrEmpty(parameter))
                 {
                     SendCustomMessage(msg, hwnd);
                 }
                 else
                 {
-                    SendMessageWithParam(hwnd, msg + ":" + p);
+                    SendMessageWithParam(hwnd, msg + ":" + parameter);
                 }
                 // True means a window was found, not that the message was delivered.
                 return true;
@@ -118,9 +118,9 @@ namespace NeatView.Misc
         /// </summary>
         /// <param name="msg">发送的消息</param>
         /// <param name="processName">指定的进程</param>
-        /// <param name="p">命令行参数</param>
+        /// <param name="parameter">命令行参数</param>
         /// <returns>是否成功发送消息</returns>
-        public static bool SendWndMessageToAllProcesses(string msg, string processName, string p = null,bool includeOwnProcess = false)
+        public static bool SendWndMessageToAllProcesses(string msg, string processName, string parameter = null,bool includeOwnProcess = false)
         {
             int currentProcessId = Process.GetCurrentProcess().Id;
             var processes = Process.GetProcessesByName(processName);
@@ -138,13 +138,13 @@ namespace NeatView.Misc
                 }
                 if (hwnd != IntPtr.Zero)
                 {
-                    if (string.IsNullOrEmpty(p))
+                    if (string.IsNullOrEmpty(parameter))
                     {
                         SendCustomMessage(msg, hwnd);
                     }
                     else
                     {
-                        SendMessageWithParam(hwnd, msg + ":" + p);
+                        SendMessageWithParam(hwnd, msg + ":" + parameter);
                     }
                 }
             }

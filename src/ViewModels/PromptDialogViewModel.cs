@@ -207,7 +207,7 @@ namespace NeatView.ViewModels
 
             // Only records state; the paste itself goes through and is reverted in the text
             // changed handler.
-            if (e.SourceDataObject.GetData(DataFormats.Text) is string x && x.Any(c => RestrictedSymbols.Contains(c)))
+            if (e.SourceDataObject.GetData(DataFormats.Text) is string pastedText && pastedText.Any(c => RestrictedSymbols.Contains(c)))
             {
                 _previousText = Text;
                 _restrictedCharsPasted = true;

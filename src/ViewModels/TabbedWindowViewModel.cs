@@ -24,11 +24,11 @@ namespace NeatView.ViewModels
         private DialogViewModel _currentTab;
         private TabbedWindow _window;
 
-        public ICommand LoadedCommand => new DelegateCommand<RoutedEventArgs>(OnMainWindowLoadedPr);
+        public ICommand LoadedCommand => new DelegateCommand<RoutedEventArgs>(OnMainWindowLoadedInternal);
 
         public ICommand TabSelectedCommand => new DelegateCommand<DialogViewModel>(OnTabSelected);
 
-        public ICommand ClosedCommand => new DelegateCommand(OnMainWindowClosedPr);
+        public ICommand ClosedCommand => new DelegateCommand(OnMainWindowClosedInternal);
 
         public ICommand TrayItemDoubleClickCommand => new DelegateCommand(OnTrayIconDoubleClick);
 
@@ -56,12 +56,12 @@ namespace NeatView.ViewModels
         public string Title => _currentTab?.Title != null ? $"{_currentTab.Title} - {AppName}" : AppName;
         public TabbedWindow Window => _window;
 
-        private void OnMainWindowLoadedPr(RoutedEventArgs obj)
+        private void OnMainWindowLoadedInternal(RoutedEventArgs obj)
         {
             OnMainWindowLoaded(obj);
         }
 
-        private void OnMainWindowClosedPr()
+        private void OnMainWindowClosedInternal()
         {
             // Bounds are saved only in normal state, so maximized or minimized bounds do not
             // overwrite the restore size.
