@@ -9,9 +9,9 @@ namespace NeatView.Misc
         /// </summary>
         public static ITabOverlay GetCurrentTabOverlay(DependencyObject obj)
         {
-            if (obj is ITabOverlay)
+            if (obj is ITabOverlay overlay)
             {
-                return obj as ITabOverlay;
+                return overlay;
             }
 
             return GuiUtils.FindParent<ITabOverlay>(obj);

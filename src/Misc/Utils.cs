@@ -13,8 +13,7 @@ namespace NeatView.Misc
             // NonPublic lets private and internal constructors be used. The result is null if the
             // created object is not a T.
             var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            System.Globalization.CultureInfo culture = null;
-            return Activator.CreateInstance(type, flags, null, par, culture) as T;
+            return Activator.CreateInstance(type, flags, null, par, null) as T;
         }
         public static string CalculateMd5Hash(string input)
         {

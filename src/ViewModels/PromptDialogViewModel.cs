@@ -96,11 +96,10 @@ namespace NeatView.ViewModels
 
         protected override async Task OnLoaded()
         {
-            PromptDialog dlg = (PromptDialog)Control;
-            dlg.Focusable = true;
-            dlg.Focus();
+            Dialog.Focusable = true;
+            Dialog.Focus();
 
-            _textBox = dlg.NameTextBox;
+            _textBox = Dialog.NameTextBox;
             // PropertyChanged trigger keeps Text and validation current on every keystroke, not
             // only on focus loss.
             _textBox.SetBinding(TextBox.TextProperty, new Binding("Text") { Source = this, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });

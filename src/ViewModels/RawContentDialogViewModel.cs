@@ -37,7 +37,7 @@ namespace NeatView.ViewModels
         /// </summary>
         protected internal override Task OnClosing(CancelEventArgs args)
         {
-            ((_content as UserControl))?.SetValue(System.Windows.Controls.Control.BackgroundProperty, null);
+            (_content as UserControl)?.SetValue(System.Windows.Controls.Control.BackgroundProperty, null);
             Dialog.ContentGrid.Children.Clear();
             return Task.CompletedTask;
         }
